@@ -86,12 +86,11 @@ namespace Microsoft.Office.Interop.PowerPoint
     {
         internal Shape(P.Shape shape)
         {
-            HasTextFrame = shape.TextBody != null ? MsoTriState.msoTrue : MsoTriState.msoFalse;
             if (shape.TextBody != null) TextFrame = new TextFrame(string.Join("\r",
                 shape.TextBody.Elements<DocumentFormat.OpenXml.Drawing.Paragraph>().Select(paragraph => paragraph.InnerText)));
         }
 
-        public MsoTriState HasTextFrame { get; }
+        public MsoTriState HasTextFrame { get { return TextFrame != null ? MsoTriState.msoTrue : MsoTriState.msoFalse; } }
         public TextFrame TextFrame { get; }
     }
 

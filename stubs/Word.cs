@@ -28,8 +28,8 @@ namespace Microsoft.Office.Interop.Word
 
     public class _Document
     {
-        internal readonly string path;
-        internal _Document(string path) { this.path = path; ActiveWindow = new Window(this); }
+        private readonly string path;
+        internal _Document(string path) { this.path = path; ActiveWindow = new Window(path); }
 
         public Window ActiveWindow { get; }
 
@@ -49,21 +49,21 @@ namespace Microsoft.Office.Interop.Word
 
     public class Window
     {
-        internal Window(_Document document) { Selection = new Selection(document); }
+        internal Window(string path) { Selection = new Selection(path); }
         public Selection Selection { get; }
     }
 
     public class Selection
     {
-        private readonly _Document document;
+        private readonly string path;
         private string text;
-        internal Selection(_Document document) { this.document = document; }
+        internal Selection(string path) { this.path = path; }
 
         /// <summary>Selects the whole document: its text, paragraphs ended by "\r\n" as Word copies them.</summary>
         public void WholeStory()
         {
             string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid().ToString("N"));
-            LibreOffice.Convert(document.path, file, "txt:Text (encoded):UTF8");
+            LibreOffice.Convert(path, file, "txt:Text (encoded):UTF8");
             text = File.ReadAllText(file).Replace("\r\n", "\n").Replace("\n", "\r\n");
             File.Delete(file);
         }
