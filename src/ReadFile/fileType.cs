@@ -92,11 +92,11 @@ namespace ReadFile
             {
                 string content = string.Empty;
                 Microsoft.Office.Interop.PowerPoint.Application app = new Microsoft.Office.Interop.PowerPoint.Application();
-                var pre = app.Presentations.Open(path, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse,
+                var presentation = app.Presentations.Open(path, Microsoft.Office.Core.MsoTriState.msoFalse, Microsoft.Office.Core.MsoTriState.msoFalse,
                 Microsoft.Office.Core.MsoTriState.msoTrue);
-                for (int i = 0; i < pre.Slides.Count; i++)
+                for (int i = 0; i < presentation.Slides.Count; i++)
                 {
-                    foreach (Microsoft.Office.Interop.PowerPoint.Shape shape in pre.Slides[i + 1].Shapes)
+                    foreach (Microsoft.Office.Interop.PowerPoint.Shape shape in presentation.Slides[i + 1].Shapes)
                     {
                         if (shape.HasTextFrame == Microsoft.Office.Core.MsoTriState.msoTrue)
                         {
@@ -108,7 +108,7 @@ namespace ReadFile
                         }
                     }
                 }
-                pre.Close();
+                presentation.Close();
                 app.Quit();
                 System.Diagnostics.Process[] ps = System.Diagnostics.Process.GetProcessesByName(("powerpnt"));
 
@@ -162,14 +162,14 @@ namespace ReadFile
 
                 //Source string格式路径，Target是string格式路径  
                 //打开文档返回Document类型，命名空间Microsoft.Office.Interop.Word  
-                Microsoft.Office.Interop.Word.Documents wordss = application.Documents;
+                Microsoft.Office.Interop.Word.Documents documents = application.Documents;
 
                 object Source = source;
                 object oMissing = System.Reflection.Missing.Value;
                 object oTrue = true;
 
-                Microsoft.Office.Interop.Word.Document docs
-                    = wordss.Open(ref Source, ref oMissing, ref oTrue, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
+                Microsoft.Office.Interop.Word.Document document
+                    = documents.Open(ref Source, ref oMissing, ref oTrue, ref oMissing, ref oMissing, ref oMissing, ref oMissing,
                     ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing, ref oMissing
                         );
 
@@ -178,7 +178,7 @@ namespace ReadFile
 
                 object missingValue = Type.Missing;
 
-                docs.SaveAs(ref Target, Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatPDF, missingValue, missingValue, missingValue, missingValue
+                document.SaveAs(ref Target, Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatPDF, missingValue, missingValue, missingValue, missingValue
                     , missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue);
                 application.Visible = false;
                 missingValue = Type.Missing;

@@ -20,10 +20,10 @@ namespace php_Call_exe
                 fileName = fileName.Trim(' ').Trim('\r').Trim('\n');
                 fileName = fileName.Replace(".", "_");
 
-                string[] a = filePath.Split('/');
-                string old_fileName = a[a.Length - 1];
-                string[] a1 = old_fileName.Split('.');
-                string suffix = a1[a1.Length - 1];
+                string[] pathParts = filePath.Split('/');
+                string old_fileName = pathParts[pathParts.Length - 1];
+                string[] nameParts = old_fileName.Split('.');
+                string suffix = nameParts[nameParts.Length - 1];
                 string path = filePath.Replace('/' + old_fileName, "");
 
                 
@@ -71,23 +71,23 @@ namespace php_Call_exe
 
         public string String_to_Byte(string text)
         {
-            string[] b = BitConverter.ToString(Encoding.UTF8.GetBytes(text)).Split('-');
-            string c = "";
-            for (int i = 0; i < b.Length; i++)
+            string[] hexPairs = BitConverter.ToString(Encoding.UTF8.GetBytes(text)).Split('-');
+            string hex = "";
+            for (int i = 0; i < hexPairs.Length; i++)
             {
-                c += b[i].ToString() + ",";
+                hex += hexPairs[i].ToString() + ",";
             }
-            c = c.Trim(',');
-            return c;
+            hex = hex.Trim(',');
+            return hex;
         }
 
         public string Byte_to_String(string bytes)
         {
-            string[] b = fixedSplit(bytes, 2);
-            byte[] result = new byte[b.Length];
-            for (int i = 0; i < b.Length; i++)
+            string[] hexPairs = fixedSplit(bytes, 2);
+            byte[] result = new byte[hexPairs.Length];
+            for (int i = 0; i < hexPairs.Length; i++)
             {
-                result[i] = (byte)Convert.ToInt16(b[i], 16);
+                result[i] = (byte)Convert.ToInt16(hexPairs[i], 16);
             }
             return Encoding.UTF8.GetString(result);
         }
