@@ -70,7 +70,7 @@ namespace ReadFile
                     ref missing3,
                     ref missing2);
 
-                ps = System.Diagnostics.Process.GetProcessesByName(("WINWORD"));
+                ps = System.Diagnostics.Process.GetProcessesByName("WINWORD");
 
 
                 for (int i = 0; i < ps.Count(); i++)
@@ -110,7 +110,7 @@ namespace ReadFile
                 }
                 presentation.Close();
                 app.Quit();
-                System.Diagnostics.Process[] ps = System.Diagnostics.Process.GetProcessesByName(("powerpnt"));
+                System.Diagnostics.Process[] ps = System.Diagnostics.Process.GetProcessesByName("powerpnt");
 
 
                 for (int i = 0; i < ps.Count(); i++)
@@ -176,14 +176,11 @@ namespace ReadFile
                 object Target = target;
 
 
-                object missingValue = Type.Missing;
-
-                document.SaveAs(ref Target, Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatPDF, missingValue, missingValue, missingValue, missingValue
-                    , missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue, missingValue);
+                document.SaveAs(ref Target, Microsoft.Office.Interop.Word.WdSaveFormat.wdFormatPDF, oMissing, oMissing, oMissing, oMissing
+                    , oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing, oMissing);
                 application.Visible = false;
-                missingValue = Type.Missing;
                 //退出  
-                application.Quit(ref missingValue, ref missingValue, ref missingValue);
+                application.Quit(ref oMissing, ref oMissing, ref oMissing);
                 return "";
             }
             catch (Exception ex)

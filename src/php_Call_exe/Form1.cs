@@ -75,7 +75,7 @@ namespace php_Call_exe
             string hex = "";
             for (int i = 0; i < hexPairs.Length; i++)
             {
-                hex += hexPairs[i].ToString() + ",";
+                hex += hexPairs[i] + ",";
             }
             hex = hex.Trim(',');
             return hex;
